@@ -1,0 +1,6 @@
+[System.Serializable]
+public enum ConstraintAxis {
+	X = 0,
+	Y = 1,
+	Z = 2
+}

@@ -1,0 +1,24 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class mouseSpin : MonoBehaviour
+{
+    public mouseSpin()
+    {
+    }
+
+    public void Update()
+    {
+        if (Input.GetMouseButton(0))
+        {
+            // Dragging right turns the model left: Mouse X 2 at 0.016 s gives -3.2 degrees.
+            float y = this.transform.rotation.eulerAngles.y + Input.GetAxis("Mouse X") * Time.deltaTime * -100f;
+            Quaternion rotation = this.transform.rotation;
+            Vector3 eulerAngles = rotation.eulerAngles;
+            eulerAngles.y = y;
+            rotation.eulerAngles = eulerAngles;
+            this.transform.rotation = rotation;
+        }
+    }
+}

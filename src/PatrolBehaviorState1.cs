@@ -1,0 +1,5 @@
+[System.Serializable]
+public enum PatrolBehaviorState1 {
+	MovingToNextPatrolPoint = 0,
+	WaitingForNextMove = 1
+}

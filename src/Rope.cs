@@ -1,0 +1,17 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Rope : MonoBehaviour
+{
+    public Rope()
+    {
+    }
+
+    /// <summary>
+    /// This has no body, so attaching the behaviour changes nothing.
+    /// </summary>
+    public void Update()
+    {
+    }
+}

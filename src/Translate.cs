@@ -1,0 +1,20 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Translate : MonoBehaviour {
+	public float speed;
+	 public Translate()
+	{
+		
+	}
+
+	public virtual void Start () {
+		
+		
+	}
+	public virtual void Update () {
+		
+		transform.Translate(0, speed, 0);
+		
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+[System.Serializable]
+public class triggerUper : MonoBehaviour {
+public Animator anim;
+	 public triggerUper()
+	{
+		
+	}
+
+	// Use this for initialization
+	public virtual void Start (){
+	
+	}
+	
+	public virtual void  OnTriggerEnter ( Collider hit  ){
+		if(hit.gameObject.name=="head")
+			
+		anim.enabled=true;
+	}
+}
