@@ -9,9 +9,9 @@ namespace UnityEngine
         // Host side: one thing a frame drew, and the click point for a frame (top-left origin).
         public class Drawn
         {
-            public string kind, text;
+            public string kind, text, style;
             public Rect rect;
-            public override string ToString() { return kind + " \"" + text + "\" at " + rect; }
+            public override string ToString() { return kind + " \"" + text + "\"" + (style == null ? "" : " (" + style + ")") + " at " + rect; }
         }
 
         public static readonly List<Drawn> drawn = new List<Drawn>();
@@ -20,12 +20,15 @@ namespace UnityEngine
         public static GUISkin skin { get; set; }
         public static Matrix4x4 matrix { get; set; }
 
-        static void Record(string kind, Rect rect, string text) { drawn.Add(new Drawn { kind = kind, rect = rect, text = text }); }
+        static void Record(string kind, Rect rect, string text, GUIStyle style = null)
+        {
+            drawn.Add(new Drawn { kind = kind, rect = rect, text = text, style = style == null ? null : style.name });
+        }
 
         // True when this frame's click falls inside; the click is used up.
         public static bool Button(Rect position, string text, GUIStyle style = null)
         {
-            Record("button", position, text);
+            Record("button", position, text, style);
             if (click == null || !position.Contains(click.Value)) return false;
             click = null;
             return true;
@@ -36,7 +39,7 @@ namespace UnityEngine
             return Button(position, image == null ? "" : image.name, style);
         }
 
-        public static void Label(Rect position, string text, GUIStyle style = null) { Record("label", position, text); }
+        public static void Label(Rect position, string text, GUIStyle style = null) { Record("label", position, text, style); }
         public static void DrawTexture(Rect position, Texture image) { Record("texture", position, image == null ? "" : image.name); }
     }
 
