@@ -106,6 +106,8 @@ public class FireButton : MonoBehaviour {
 		getOff = false;
 		startFireSound = true;
 		MAX_HEALTH = 1000;
+		// The get-on clips play for 1 s, then the rider takes the idle and shooting clips.
+		Invoke("getOnFalse", 1);
 		
 #region JumpButton
 		// The height uses Screen.width so the rect stays square. On a 1280-wide screen it is 128 x

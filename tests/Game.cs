@@ -21,6 +21,8 @@ static class G
         Application.platform = platform;
         Time.timeScale = 1;
         AudioListener.volume = 1;
+        Screen.width = 1280;
+        Screen.height = 800;
         UnityEngine.Random.seed = 1;
         Input.held.Clear();
         Engine.quitRequested = false;
