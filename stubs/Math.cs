@@ -17,7 +17,11 @@ namespace UnityEngine
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
         public override string ToString() { return "(" + F(x) + ", " + F(y) + ")"; }
-        internal static string F(float f) { return f.ToString("F1", CultureInfo.InvariantCulture); }
+        internal static string F(float f)
+        {
+            string s = f.ToString("F1", CultureInfo.InvariantCulture);
+            return s == "-0.0" ? "0.0" : s;
+        }
     }
 
     public struct Vector3
