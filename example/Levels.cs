@@ -92,7 +92,6 @@ public static class Levels
         playerautostart intro = tpc.AddComponent<playerautostart>();
         intro.patrolPoints = walkPoints;
         intro.patrolRunAnimation = Clip("run");
-        intro.horse = horse1;
         intro.playerwalk = Clip("walk");
         intro.playeridle = Clip("idle");
         intro.archer = archer.transform;
@@ -109,9 +108,6 @@ public static class Levels
         mount.camera1 = camera1;
         mount.camera2 = camera2;
         mount.camera3 = camera3;
-        mount.texQuit = intro.texQuit;
-        mount.skin = skin;
-        mount.horse = horse2;
 
         playerauto run = tpc.AddComponent<playerauto>();
         run.enabled = false;
@@ -121,21 +117,13 @@ public static class Levels
         run.patrolRunAnimation = Clip("horseRun");
         run.horseSpine = spine;
         run.player = archer;
-        run.playerwalk = intro.playerwalk;
-        run.horserun = run.patrolRunAnimation;
         run.HorseJumpAnim = Clip("jump");
         run.PlayerJumpAnim = Clip("jump");
         run.horse1 = horse1;
         run.horse2 = horse2;
-        run.GetOn = mount.GetOn;
         run.horse = horse2.transform;
         run.archer = archer.transform;
-        run.cameraPivotParent = pivotParent;
-        run.texQuit = intro.texQuit;
         run.skin = skin;
-        run.head = head;
-        run.frontrightfoot = Make("frontrightfoot", horse2.transform, Vector3.zero, false);
-        run.frontleftfoot = Make("frontleftfoot", horse2.transform, Vector3.zero, false);
         run.horserunsound = runSound;
         run.horsejumpsound = jumpSound;
         run.jumptexture = Tex("jump");
@@ -147,7 +135,6 @@ public static class Levels
             GameObject hurdle = Make("hurdle" + (z == 25 ? 1 : 2), null, RunStart + new Vector3(0, 1.5f, z));
             Box(hurdle, new Vector3(4, 1, 0.5f), true);
             collision crash = hurdle.AddComponent<collision>();
-            crash.player = tpc;
             crash.regdolnormal = archerRagdoll;
             crash.horse = horse2;
             crash.horseregoll = horseRagdoll;
@@ -236,8 +223,6 @@ public static class Levels
         control.frontleftfoot = Make("frontleftfoot", horse, Vector3.zero, false);
         control.skin = skin;
         control.texQuit = Tex("quit");
-        control.texBG = Tex("background");
-        control.FireSound = Sound("fire");
 
         GameObject moveStick = Make("MoveJoystick", null, Vector3.zero);
         control.moveJoystick = moveStick.AddComponent<Joystick>();
@@ -261,7 +246,7 @@ public static class Levels
             "HorseLeftTurnAnim horseLeftTurn", "HorseRightTurnAnim horseRightTurn", "horsewalkAnim horseWalk", "Horsetwolegjump horseTwoLegs",
             "PlayerGetOnAnim archerHorseGetOn", "PlayerGetOffAnim archerHorseGetOff", "PlayerIdleAnim idleHorse", "PlayerRunAnim runHorse",
             "PlayerRunSwordAnim runHorseSword", "PlayerRunBowAnim runHorseBow", "PlayerJumpAnim jumpHorse", "PlayerLeftTurnAnim leftTurnHorse",
-            "PlayerRightTurnAnim rightTurnHorse", "playertwoleghorseAnim archerHorseTwoLegs", "idlePlayerAnim idle", "shootFrontPlayerAnim shootFront", "deathAnim death" };
+            "PlayerRightTurnAnim rightTurnHorse", "playertwoleghorseAnim archerHorseTwoLegs", "idlePlayerAnim idle", "deathAnim death" };
         foreach (string pair in clips)
         {
             string[] p = pair.Split(' ');
@@ -276,8 +261,6 @@ public static class Levels
         fire.FireTexture = Tex("fire");
         fire.JumpTexture = Tex("jumpButton");
         fire.WeaponChangeTexture = Tex("weaponChange");
-        fire.FireNot = Tex("fireNot");
-        fire.shootFrontPlayerAnim = control.shootFrontPlayerAnim;
         fire.attackPlayerWithoutWeaponAnim1 = control.attackPlayerWithoutWeaponAnim1;
         fire.attackPlayerWithoutWeaponAnim2 = control.attackPlayerWithoutWeaponAnim2;
         fire.attackPlayerWithSwordAnim1 = control.attackPlayerWithSwordAnim1;
@@ -287,22 +270,14 @@ public static class Levels
         fire.PlayerAttackWithBowAnim = idleHorseBowShoot;
         fire.prefebBlood = Make("blood", null, Vector3.zero, false);
         fire.prefebDirt = Make("dirt", null, Vector3.zero, false);
-        fire.FireSound = control.FireSound;
+        fire.FireSound = Sound("fire");
         fire.muzzelFlash = flash;
-        fire.player = player;
-        fire.horseOfPlayer = saddle;
-        fire.archer = archer.transform;
-        fire.sword = sword.transform;
         fire.bow = bow.transform;
         fire.quiver = quiver.transform;
         fire.arrows = arrows;
-        fire.horse = horse;
         fire.rightHand = rightHand;
 
         GameController game = Make("GameController", null, Vector3.zero).AddComponent<GameController>();
-        game.guiSkin = skin;
-        game.joystick = moveStick;
-        game.touchpad = rotateStick;
         game.fireButton = fireObject;
 
         string[] enemies = { "PistolEnemy", "RifleEnemy", "GroundFloorEnemy" };

@@ -8,13 +8,14 @@ using UnityEngine;
 public static class Program
 {
     const float FrameLength = 0.02f;
+    static bool loaded;
     static readonly Dictionary<string, int> repeats = new Dictionary<string, int>();
 
     public static void Main(string[] args)
     {
         Debug.output = Log;
         UnityEngine.Random.seed = 1;
-        Engine.levelLoader = Levels.Load;
+        Engine.levelLoader = n => { Levels.Load(n); loaded = true; };
         Engine.LoadLevel(args.Length > 0 ? int.Parse(args[0]) : 1);
         Engine.Frame(FrameLength);
         PrintScreen();
@@ -23,11 +24,14 @@ public static class Program
         {
             if (line.Trim().Length == 0) continue;
             Console.WriteLine("> " + line);
+            loaded = false;
             if (!Run(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries)))
             {
                 Console.WriteLine("cannot read: " + line);
                 continue;
             }
+            // A level loaded by a script shows from its first frame.
+            if (loaded && !Engine.quitRequested) Engine.Frame(FrameLength);
             PrintScreen();
         }
         if (Engine.quitRequested) Console.WriteLine("application quit");
@@ -98,7 +102,7 @@ public static class Program
                     Frames(c.Length > 2 ? Number(c[2]) : FrameLength, null);
                     Input.held.Remove(key);
                     return true;
-                case "level": Engine.LoadLevel(int.Parse(c[1])); Engine.Frame(FrameLength); return true;
+                case "level": Engine.LoadLevel(int.Parse(c[1])); return true;
                 case "pref": PlayerPrefs.SetString(c[1], c[2]); return true;
                 case "platform": Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), c[1], true); return true;
                 default: return false;

@@ -6,12 +6,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     [Flags]
-    public enum RigidbodyConstraints
-    {
-        None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
-        FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
-        FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
-    }
+    public enum RigidbodyConstraints { None = 0, FreezePosition = 14, FreezeRotation = 112 }
 
     public class Rigidbody : Component
     {
@@ -73,16 +68,13 @@ namespace UnityEngine
     public class Collision
     {
         public GameObject gameObject { get; internal set; }
-        public Collider collider { get; internal set; }
     }
 
     public struct RaycastHit
     {
         public Vector3 point { get; internal set; }
         public Vector3 normal { get; internal set; }
-        public float distance { get; internal set; }
         public Collider collider { get; internal set; }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public static class Physics
@@ -127,7 +119,7 @@ namespace UnityEngine
                 best = tNear;
                 float[] n = new float[3];
                 n[axis] = -Math.Sign(d[axis]);
-                hitInfo = new RaycastHit { point = ray.origin + ray.direction * tNear, normal = new Vector3(n[0], n[1], n[2]), distance = tNear, collider = c };
+                hitInfo = new RaycastHit { point = ray.origin + ray.direction * tNear, normal = new Vector3(n[0], n[1], n[2]), collider = c };
             }
             return best < float.MaxValue;
         }
@@ -166,7 +158,7 @@ namespace UnityEngine
         {
             if (to.destroyed || other.destroyed) return;
             if (to.isTrigger || other.isTrigger) to.gameObject.SendMessage("OnTriggerEnter", other);
-            else to.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = other.gameObject, collider = other });
+            else to.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = other.gameObject });
         }
     }
 

@@ -247,6 +247,7 @@ public class HorseRunTests
         G.Run(1);
         Assert.Equal("interstitial-unit", AdmobInterstitial.InterUnit_Id);
         Assert.Equal(1, G.Count("ad: interstitial interstitial-unit shown"));
+        Assert.False(G.C<AdmobInterstitial>("ads").canDisplay);
     }
 
     [Fact]
