@@ -115,8 +115,10 @@ public class HorseRunTests
         Assert.True(G.O("horseRunSound").activeSelf);
     }
 
-    [Fact]
-    public void MissionEndsWaitingAtPointIndexNineWithItsPanelAndOneAd()
+    [Theory]
+    [InlineData("style6", 1)]
+    [InlineData("style5", 0)]
+    public void MissionEndsWaitingAtPointIndexNineWithItsPanelAndOneAd(string button, int level)
     {
         ToRun();
         G.O("hurdle1").SetActive(false);
@@ -129,8 +131,10 @@ public class HorseRunTests
         Assert.False(G.Drawn("pauseButton"));
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(2, G.Count("ad: interstitial interstitial-unit shown"));
-        G.Press(" ", "style5");
-        Assert.Equal(0, Application.loadedLevel);
+        GameObject tpc = G.O(G.Tpc);
+        G.Press(" ", button);
+        Assert.False(tpc);
+        Assert.Equal(level, Application.loadedLevel);
     }
 
     [Fact]
@@ -238,6 +242,10 @@ public class HorseRunTests
         Assert.Equal(1, Application.loadedLevel);
         Assert.False(collision.gameover);
         Assert.True(G.Drawn("pauseButton"));
+        PutAt("head", "hurdle1");
+        G.Run(2.6f);
+        G.Press(" ", "style5");
+        Assert.Equal(0, Application.loadedLevel);
     }
 
     [Fact]
