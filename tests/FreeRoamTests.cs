@@ -166,19 +166,18 @@ public class FreeRoamTests
         G.Level(0);
         G.Touch(ButtonX, JumpY);
         G.Frame();
-        G.Run(1.9f);
-        Assert.True(FireButton.jump);
-        G.Run(0.2f);
-        Assert.False(FireButton.jump);
+        JumpLasts(2);
         FireButton.enableHorse = false;
         G.Touch(ButtonX, JumpY);
         G.Frame();
-        G.Run(0.9f);
-        Assert.True(FireButton.jump);
-        G.Run(0.2f);
-        Assert.False(FireButton.jump);
+        JumpLasts(1);
         G.Press("Jump");
-        G.Run(2.9f);
+        JumpLasts(3);
+    }
+
+    static void JumpLasts(float seconds)
+    {
+        G.Run(seconds - 0.1f);
         Assert.True(FireButton.jump);
         G.Run(0.2f);
         Assert.False(FireButton.jump);
