@@ -102,7 +102,11 @@ public static class Program
                     Frames(c.Length > 2 ? Number(c[2]) : FrameLength, null);
                     Input.held.Remove(key);
                     return true;
-                case "level": Engine.LoadLevel(int.Parse(c[1])); return true;
+                case "level":
+                    int level = int.Parse(c[1]);
+                    if (level != 0 && level != 1) return false;
+                    Engine.LoadLevel(level);
+                    return true;
                 case "pref": PlayerPrefs.SetString(c[1], c[2]); return true;
                 case "platform": Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), c[1], true); return true;
                 default: return false;
