@@ -123,9 +123,7 @@ public class FreeRoamTests
     public void QuitPanelAndRestartButton()
     {
         G.Level(0);
-        Input.held.Add(KeyCode.Escape);
-        G.Frame();
-        Input.held.Clear();
+        G.Escape();
         Assert.True(G.Drawn("quit"));
         G.Press("", "style0");
         Assert.True(Engine.quitRequested);

@@ -55,6 +55,14 @@ static class G
         GUI.click = null;
     }
 
+    // Escape pressed for one frame.
+    public static void Escape()
+    {
+        Input.held.Add(KeyCode.Escape);
+        Frame();
+        Input.held.Remove(KeyCode.Escape);
+    }
+
     // A touch at a GUI-space point (top-left origin) for the next frame.
     public static void Touch(float x, float y, TouchPhase phase = TouchPhase.Began)
     {

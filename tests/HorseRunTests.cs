@@ -53,17 +53,14 @@ public class HorseRunTests
     public void EscapeOpensTheQuitPanelWhoseButtonsCloseItOrQuit()
     {
         G.Level(1);
-        Input.held.Add(KeyCode.Escape);
-        G.Frame();
-        Input.held.Clear();
+        G.Escape();
         Assert.True(G.Drawn("quit"));
         GUI.click = GUI.drawn.FindLast(d => d.text == "").rect.center;
         G.Frame();
         G.Frame();
         Assert.False(G.Drawn("quit"));
         Assert.False(Engine.quitRequested);
-        Input.held.Add(KeyCode.Escape);
-        G.Frame();
+        G.Escape();
         G.Press("", "style0");
         Assert.True(Engine.quitRequested);
     }
