@@ -100,7 +100,7 @@ public static class Program
                     KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), c[1], true);
                     Input.held.Add(key);
                     Frames(c.Length > 2 ? Number(c[2]) : FrameLength, null);
-                    Input.held.Remove(key);
+                    Input.Release(key);
                     return true;
                 case "level":
                     int level = int.Parse(c[1]);

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// On-screen stick. A touch that begins inside the GUITexture's pixelInset drives position, -1..1
-/// on each axis from the inset's centre, and sets start, until that touch ends.
+/// on each axis from the inset's centre, until that touch ends. start says that a joystick has
+/// started; Disable clears it.
 /// </summary>
 [Serializable]
 [RequireComponent(typeof(GUITexture))]
@@ -13,6 +14,11 @@ public class Joystick : MonoBehaviour
     public static bool start;
     public Vector2 position;
     private int fingerId = -1;
+
+    public void Start()
+    {
+        start = true;
+    }
 
     public void Update()
     {
@@ -30,7 +36,6 @@ public class Joystick : MonoBehaviour
                 continue;
             }
             held = true;
-            start = true;
             this.position.x = Mathf.Clamp((touch.position.x - inset.center.x) / (inset.width / 2), -1, 1);
             this.position.y = Mathf.Clamp((touch.position.y - inset.center.y) / (inset.height / 2), -1, 1);
         }
@@ -44,12 +49,12 @@ public class Joystick : MonoBehaviour
     {
         this.Release();
         this.enabled = false;
+        start = false;
     }
 
     private void Release()
     {
         this.fingerId = -1;
         this.position = Vector2.zero;
-        start = false;
     }
 }

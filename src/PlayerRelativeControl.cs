@@ -318,7 +318,7 @@ public class PlayerRelativeControl : MonoBehaviour
 			}
 
 
-			if (absJoyPos.y > absJoyPos.x) {
+			else if (absJoyPos.y > absJoyPos.x) {
 
 				if (moveJoystick.position.y > 0 || Input.GetAxis("Vertical") > 0) {
 
@@ -381,7 +381,7 @@ public class PlayerRelativeControl : MonoBehaviour
 			
 			
 
-				if (moveJoystick.position.x > 0 || Input.GetAxis("Horizontal") != 0) {
+				if (moveJoystick.position.x > 0 || Input.GetAxis("Horizontal") > 0) {
 				
 					if (!FireButton.enableHorse) {
 						

@@ -114,6 +114,7 @@ public class gameUI1 : MonoBehaviour
             {
                 IsPause = false;
                 Application.LoadLevel(1);
+                AudioListener.volume = 1;
             }
             if (GUI.Button(new Rect(Screen.width * 0.7f, Screen.height * 0.44f, Screen.height * 0.35f,
                 Screen.height * 0.16f), " ", guiSkin.customStyles[5]))

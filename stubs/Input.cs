@@ -51,6 +51,9 @@ namespace UnityEngine
             scrollWheel = 0;
         }
 
+        // Host side: lets a key go, so that holding it again is a new press even with no frame between.
+        public static void Release(KeyCode key) { held.Remove(key); heldBefore.Remove(key); }
+
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 

@@ -81,6 +81,18 @@ public class FreeRoamTests
         Assert.InRange(T("Player").eulerAngles.y, 44, 46);
         G.Hold(RotateX, 570, 1);
         Assert.Equal(360 - 22.5f, T("cameraPivot").localEulerAngles.x, 0);
+        Release();
+        G.Touch(MoveX, StickY);
+        G.Frame();
+        G.Hold(260, 540, 1);
+        Assert.True(G.Playing("horseSaddle", "horseWalk") && G.Playing("ArcherPlayer", "runHorse"));
+        Release();
+        Application.platform = RuntimePlatform.WindowsEditor;
+        G.Key(KeyCode.LeftArrow, 1);
+        Assert.True(G.Playing("horseSaddle", "horseLeftTurn") && G.Playing("ArcherPlayer", "leftTurnHorse"));
+        G.Key(KeyCode.UpArrow, 1);
+        Assert.True(G.Playing("horseSaddle", "horseWalk"));
+        Assert.StartsWith("00:08:", GUI.drawn.First(d => d.kind == "label").text);
     }
 
     [Fact]
@@ -138,6 +150,7 @@ public class FreeRoamTests
     {
         G.Level(0);
         Joystick stick = G.C<Joystick>("MoveJoystick");
+        Assert.True(Joystick.start);
         G.Touch(MoveX + 50, StickY - 50);
         G.Frame();
         Assert.Equal("(0.5, 0.5)", stick.position.ToString());
@@ -148,10 +161,10 @@ public class FreeRoamTests
         G.Touch(600, 100, TouchPhase.Ended);
         G.Frame();
         Assert.Equal(Vector2.zero.ToString(), stick.position.ToString());
-        Assert.False(Joystick.start);
+        Assert.True(Joystick.start);
         G.Touch(600, 100);
         G.Frame();
-        Assert.False(Joystick.start);
+        Assert.Equal(Vector2.zero.ToString(), stick.position.ToString());
         stick.Disable();
         G.Touch(MoveX, StickY);
         G.Frame();

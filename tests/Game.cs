@@ -56,11 +56,13 @@ static class G
     }
 
     // Escape pressed for one frame.
-    public static void Escape()
+    public static void Escape() { Key(KeyCode.Escape, 0.02f); }
+
+    public static void Key(KeyCode key, float seconds)
     {
-        Input.held.Add(KeyCode.Escape);
-        Frame();
-        Input.held.Remove(KeyCode.Escape);
+        Input.held.Add(key);
+        Run(seconds);
+        Input.Release(key);
     }
 
     // A touch at a GUI-space point (top-left origin) for the next frame.

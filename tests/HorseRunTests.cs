@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -63,6 +64,21 @@ public class HorseRunTests
         G.Escape();
         G.Press("", "style0");
         Assert.True(Engine.quitRequested);
+    }
+
+    [Fact]
+    public void ExampleTakesEachKeyLineAsANewPress()
+    {
+        G.Level(1);
+        TextWriter console = System.Console.Out;
+        StringWriter output = new StringWriter();
+        System.Console.SetOut(output);
+        System.Console.SetIn(new StringReader("key Escape\nkey Escape\n"));
+        Program.Main(new string[0]);
+        System.Console.SetOut(console);
+        string[] screens = output.ToString().Split("> key Escape");
+        Assert.Contains("texture \"quit\"", screens[1]);
+        Assert.DoesNotContain("texture \"quit\"", screens[2]);
     }
 
     [Fact]
@@ -208,6 +224,7 @@ public class HorseRunTests
         Assert.False(tpc);
         Assert.Equal(1, Application.loadedLevel);
         Assert.Equal(1, Time.timeScale);
+        Assert.Equal(1, AudioListener.volume);
         G.Press("pauseButton");
         G.Press(" ", "style5");
         Assert.Equal(0, Application.loadedLevel);
