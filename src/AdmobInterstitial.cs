@@ -24,6 +24,7 @@ public class AdmobInterstitial : MonoBehaviour
     {
         InterUnit_Id = this.interstitialId;
         s_Controller = this;
+        if (jo != null) jo.Dispose();
         jo = new AndroidJavaObject("com.example.googleplayplugin.playads", new object[0]);
         jo.Call("playintads", new object[] { InterUnit_Id });
     }

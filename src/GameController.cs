@@ -62,7 +62,7 @@ public class GameController : MonoBehaviour {
 	}
 	
 	public virtual void OnGUI (){
-		if (GUI.Button (new Rect (Screen.width * 0.02f, Screen.height * 0.04f, Screen.height*0.108f, Screen.height*0.108f), "texPause"))  {
+		if (GUI.Button (new Rect (Screen.width * 0.02f, Screen.height * 0.04f, Screen.height*0.108f, Screen.height*0.108f), texPause))  {
 			isPause=true;
 		}
 	}

@@ -199,8 +199,6 @@ public class playerauto : MonoBehaviour {
         }
         else if (patrolBehaviorState == PatrolBehaviorState2.WaitingForNextMove)
         {
-            UpdateWaitingForNextMove();
-
             // Index 9 is the tenth waypoint and ends the mission. With fewer than ten points the
             // index wraps before reaching 9, and the mission never completes.
             if (patrolPointIndex == 9)
@@ -209,6 +207,7 @@ public class playerauto : MonoBehaviour {
 
             }
 
+            UpdateWaitingForNextMove();
         }
 
         if (collision.gameover)

@@ -20,7 +20,7 @@ public class score : MonoBehaviour
 	public virtual void  OnTriggerEnter ( Collider  obj){
 		if(obj.gameObject.name == "score"){
 			points+=10;
-			Destroy(obj,0);
+			Destroy(obj.gameObject,0);
 		}		
 	}
 	

@@ -15,6 +15,9 @@ namespace UnityEngine
             target = Activator.CreateInstance(type, args);
         }
 
+        // No native reference to let go of here.
+        public void Dispose() { }
+
         public void Call(string methodName, params object[] args) { Call<object>(methodName, args); }
 
         public T Call<T>(string methodName, params object[] args)

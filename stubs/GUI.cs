@@ -34,7 +34,7 @@ namespace UnityEngine
             return true;
         }
 
-        public static bool Button(Rect position, Texture image, GUIStyle style)
+        public static bool Button(Rect position, Texture image, GUIStyle style = null)
         {
             return Button(position, image == null ? "" : image.name, style);
         }

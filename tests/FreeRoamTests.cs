@@ -306,7 +306,7 @@ public class FreeRoamTests
         object texture = typeof(GameController).GetField("texPause", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game);
         Assert.Equal("pause", ((Texture)texture).name);
         Assert.False(GameController.isPause);
-        G.Press("texPause");
+        G.Press("pause");
         Assert.True(GameController.isPause);
     }
 }

@@ -138,7 +138,7 @@ public class HorseRunTests
         G.O("hurdle2").SetActive(false);
         G.Until(() => gameUI1.missioncomplete, 40);
         Assert.False(G.C<playerauto>(G.Tpc).enabled);
-        Assert.InRange(G.O("runPoint8").transform.position.z - G.O(G.Tpc).transform.position.z, 0, 0.5f);
+        Assert.InRange(G.O("runPoint9").transform.position.z - G.O(G.Tpc).transform.position.z, 0, 0.5f);
         G.Run(1);
         Assert.True(G.Drawn("missionCompletePanel"));
         Assert.False(G.Drawn("pauseButton"));
@@ -188,14 +188,15 @@ public class HorseRunTests
     public void ScoreTriggerAddsTenOnceAndShowsIt()
     {
         G.Level(1);
-        G.O(G.Tpc).transform.position = G.O("score").transform.position - new Vector3(0, 1, 0);
+        GameObject pickup = G.O("score");
+        G.O(G.Tpc).transform.position = pickup.transform.position - new Vector3(0, 1, 0);
         G.Frame();
         Assert.Equal(10, score.points);
-        Assert.Null(G.O("score").GetComponent<BoxCollider>());
+        Assert.False(pickup);
         Assert.True(G.Drawn("SCORE : 10"));
         G.O(G.Tpc).transform.position = Vector3.zero;
         G.Frame();
-        G.O(G.Tpc).transform.position = G.O("score").transform.position;
+        G.O(G.Tpc).transform.position = pickup.transform.position;
         G.Frame();
         Assert.Equal(10, score.points);
     }

@@ -54,6 +54,10 @@ public class SmallScriptTests
     {
         G.Level(1);
         Transform cam = G.O("camera1").transform, target = G.O(G.Tpc).transform;
+        cam.eulerAngles = new Vector3(350, 0, 0);
+        G.C<SmoothLookAt>("camera1").Start();
+        G.Frame();
+        Assert.Equal(350, cam.eulerAngles.x, 3);
         Input.scrollWheel = 1;
         G.Frame();
         Assert.Equal(11.5f, (cam.position - target.position).magnitude, 3);
