@@ -642,7 +642,7 @@ public class FireButton : MonoBehaviour {
 				
 							if (arrowGrabbed == true){
 								
-								projectile script = (projectile)((Transform)arrows[currentArrow]).GetComponent("projectile");
+								projectile script = (projectile)arrows[currentArrow].GetComponent("projectile");
 								
 								script.Shoot();
 								

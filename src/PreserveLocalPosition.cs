@@ -19,7 +19,7 @@ public class preserveLocalPosition : MonoBehaviour
     public void LateUpdate()
     {
         int index = 0;
-        int length = ((Array) this.skinnedMeshRenderer.bones).Length;
+        int length = this.skinnedMeshRenderer.bones.Length;
         while (index < length)
         {
             this.skinnedMeshRenderer.bones[index].localPosition = this.boneLocalPosition[index];
@@ -34,10 +34,10 @@ public class preserveLocalPosition : MonoBehaviour
     /// </summary>
     public void Start()
     {
-        this.boneLocalPosition = new Vector3[((Array) this.skinnedMeshRenderer.bones).Length];
-        this.boneLocalScale = new Vector3[((Array) this.skinnedMeshRenderer.bones).Length];
+        this.boneLocalPosition = new Vector3[this.skinnedMeshRenderer.bones.Length];
+        this.boneLocalScale = new Vector3[this.skinnedMeshRenderer.bones.Length];
         int index = 0;
-        int length = ((Array) this.skinnedMeshRenderer.bones).Length;
+        int length = this.skinnedMeshRenderer.bones.Length;
         while (index < length)
         {
             this.boneLocalPosition[index] = this.skinnedMeshRenderer.bones[index].localPosition;
