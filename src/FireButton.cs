@@ -388,10 +388,7 @@ public class FireButton : MonoBehaviour {
 						if (arrows[currentArrow].parent.name == "Bip01 R Hand"){
 							arrows[currentArrow].parent = quiver;
 							arrows[currentArrow].localPosition = tempArrowPos;
-							Vector3 tempArrowRot1 = tempArrowRot;
-							Quaternion arrowRot = arrows[currentArrow].localRotation;
-							arrowRot.eulerAngles = tempArrowRot1;
-							arrows[currentArrow].localRotation = arrowRot;
+							arrows[currentArrow].localEulerAngles = tempArrowRot;
 						}
 				}
 			
@@ -600,10 +597,7 @@ public class FireButton : MonoBehaviour {
 						// then placed between the two.
 						arrows[currentArrow].parent = quiver;
 						arrows[currentArrow].localPosition = arrowsQuiverPosition[currentArrow];		
-						Vector3 newRotation = arrowsQuiverRotation[currentArrow];
-						Quaternion rotation = arrows[currentArrow].localRotation;
-						rotation.eulerAngles = newRotation;
-						arrows[currentArrow].localRotation = rotation;
+						arrows[currentArrow].localEulerAngles = arrowsQuiverRotation[currentArrow];
 						
 						tempArrowPos = arrowsQuiverPosition[currentArrow];
 						tempArrowRot = arrowsQuiverRotation[currentArrow];
@@ -613,10 +607,7 @@ public class FireButton : MonoBehaviour {
 						
 						arrows[currentArrow].parent = rightHand;
 						arrows[currentArrow].localPosition = new Vector3(-0.19f,0.04f,0.05f);
-						Vector3 newRotation1 = new Vector3(0,4.8f,269.3f);
-						Quaternion rotation1 = arrows[currentArrow].localRotation;
-						rotation1.eulerAngles = newRotation1;
-						arrows[currentArrow].localRotation = rotation1;
+						arrows[currentArrow].localEulerAngles = new Vector3(0,4.8f,269.3f);
 							
 						posEnd = arrows[currentArrow].position;
 						rotEnd = arrows[currentArrow].rotation;
@@ -659,10 +650,7 @@ public class FireButton : MonoBehaviour {
 									for (int i = 0; i < arrows.Length; i++){
 										arrows[i].parent = quiver;
 										arrows[i].localPosition = arrowsQuiverPosition[i];										
-										Vector3 quiverRotation = arrowsQuiverRotation[i];
-										Quaternion arrowRotation = arrows[i].localRotation;
-										arrowRotation.eulerAngles = quiverRotation;
-										arrows[i].localRotation = arrowRotation;
+										arrows[i].localEulerAngles = arrowsQuiverRotation[i];
 									}
 								}
 								
@@ -673,10 +661,7 @@ public class FireButton : MonoBehaviour {
 							// next arrow that gets parked in the quiver.
 							arrows[currentArrow].parent = quiver;
 							arrows[currentArrow].localPosition = arrowsQuiverPosition[currentArrow];							
-							Vector3 resetRotation = arrowsQuiverRotation[currentArrow];
-							Quaternion resetArrowRotation = arrows[currentArrow].localRotation;
-							resetArrowRotation.eulerAngles = resetRotation;
-							arrows[currentArrow].localRotation = resetArrowRotation;
+							arrows[currentArrow].localEulerAngles = arrowsQuiverRotation[currentArrow];
 
 							
 						}
@@ -690,10 +675,7 @@ public class FireButton : MonoBehaviour {
 			
 			arrows[currentArrow].parent = quiver;
 			arrows[currentArrow].localPosition = arrowsQuiverPosition[currentArrow];						
-			Vector3 newRotation1 = arrowsQuiverRotation[currentArrow];
-			Quaternion rotation1 = arrows[currentArrow].localRotation;
-			rotation1.eulerAngles = newRotation1;
-			arrows[currentArrow].localRotation = rotation1;
+			arrows[currentArrow].localEulerAngles = arrowsQuiverRotation[currentArrow];
 			
 			stickToScript.disabled = true;
 			

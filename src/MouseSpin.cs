@@ -13,12 +13,9 @@ public class mouseSpin : MonoBehaviour
         if (Input.GetMouseButton(0))
         {
             // Dragging right turns the model left: Mouse X 2 at 0.016 s gives -3.2 degrees.
-            float y = this.transform.rotation.eulerAngles.y + Input.GetAxis("Mouse X") * Time.deltaTime * -100f;
-            Quaternion rotation = this.transform.rotation;
-            Vector3 eulerAngles = rotation.eulerAngles;
-            eulerAngles.y = y;
-            rotation.eulerAngles = eulerAngles;
-            this.transform.rotation = rotation;
+            Vector3 eulerAngles = this.transform.eulerAngles;
+            eulerAngles.y += Input.GetAxis("Mouse X") * Time.deltaTime * -100f;
+            this.transform.eulerAngles = eulerAngles;
         }
     }
 }

@@ -147,10 +147,9 @@ public class gameUI1 : MonoBehaviour
     /// </summary>
     public void GameOver()
     {
-        bool isGameOver = true;
         gameOver = true;
         Time.timeScale = 0;
-        if (gameOverAd == isGameOver)
+        if (gameOverAd)
         {
             gameOverAd = false;
             AdsAPI.Instance.PauseMenuAD();
