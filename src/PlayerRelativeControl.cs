@@ -385,10 +385,10 @@ public class PlayerRelativeControl : MonoBehaviour
 				
 					if (!FireButton.enableHorse) {
 						
-						RunLeft ();
+						RunRight ();
 					} else {
 						horse.localEulerAngles = new Vector3(transform.localEulerAngles.x , 14.45413f, transform.localEulerAngles.z);
-						RunLeftWithHorse ();
+						RunRightWithHorse ();
 					}
 				}
 
@@ -396,12 +396,12 @@ public class PlayerRelativeControl : MonoBehaviour
 				
 					if (!FireButton.enableHorse) {
 					
-						RunRight ();
-						print(new Vector3(transform.position.x , transform.position.y, transform.position.z));
+						RunLeft ();
+						print(transform.position);
 
 					} else {
 						horse.localEulerAngles = new Vector3(transform.localEulerAngles.x , -28.45413f, transform.localEulerAngles.z);
-						RunRightWithHorse ();
+						RunLeftWithHorse ();
 					}
 
 				}
@@ -574,7 +574,7 @@ public class PlayerRelativeControl : MonoBehaviour
 	}
 
 
-	public void RunLeft ()
+	public void RunRight ()
 	{
 		if (FireButton.swordSelected)
 			GameObject.Find ("ArcherPlayer").animation.CrossFade (runPlayerWithSwordRightAnim.name, 0.5F, PlayMode.StopAll);
@@ -585,14 +585,14 @@ public class PlayerRelativeControl : MonoBehaviour
 	if (FireButton.noWeaponSelected)
 		GameObject.Find ("ArcherPlayer").animation.CrossFade (runPlayerWithoutWeaponRightAnim.name, 0.5F, PlayMode.StopAll);
 	}
-	public void RunLeftWithHorse ()
+	public void RunRightWithHorse ()
 	{
 
 			GameObject.Find ("horseSaddle").animation.CrossFade (HorseRightTurnAnim.name, 0.5F, PlayMode.StopAll);
 			GameObject.Find ("ArcherPlayer").animation.CrossFade (PlayerRightTurnAnim.name, 0.5F, PlayMode.StopAll);
 		
 	}
-	public void RunRight ()
+	public void RunLeft ()
 	{
 		if (FireButton.swordSelected)
 			GameObject.Find ("ArcherPlayer").animation.CrossFade (runPlayerWithSwordLeftAnim.name, 0.5F, PlayMode.StopAll);
@@ -603,7 +603,7 @@ public class PlayerRelativeControl : MonoBehaviour
 	if (FireButton.noWeaponSelected)
 		GameObject.Find ("ArcherPlayer").animation.CrossFade (runPlayerWithoutWeaponLeftAnim.name, 0.5F, PlayMode.StopAll);
 	}
-	public void RunRightWithHorse ()
+	public void RunLeftWithHorse ()
 	{
 		GameObject.Find ("horseSaddle").animation.CrossFade (HorseLeftTurnAnim.name, 0.5F, PlayMode.StopAll);
 		GameObject.Find ("ArcherPlayer").animation.CrossFade (PlayerLeftTurnAnim.name, 0.5F, PlayMode.StopAll);

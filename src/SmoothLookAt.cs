@@ -52,27 +52,27 @@ public class SmoothLookAt : MonoBehaviour {
     public void Update () {
     	if(Input.touchCount > 0) { 
     	
-    	Touch obj = Input.touches[0]; // ARRAY [0]
+    	Touch touch = Input.touches[0];
     	
-    	switch (obj.phase) {
+    	switch (touch.phase) {
     	case (TouchPhase.Began):
-    	startPos = obj.position;
+    	startPos = touch.position;
     	break;
     	case (TouchPhase.Moved):
     	
     	//do horizontal orbit camera
     	
-    		if(Mathf.Sign(obj.position.x - startPos.x) > 0) {
+    		if(Mathf.Sign(touch.position.x - startPos.x) > 0) {
     			// Offset is measured from where the touch began, and startPos is not moved while
     			// dragging, so a held drag keeps turning each frame; 180 px right adds 2 degrees
     			// per frame.
-    			x += (obj.position.x - startPos.x) / 90;
+    			x += (touch.position.x - startPos.x) / 90;
 
     			right = true; //variable for switch animation run right.
     			left = false;
     		}    		
-    		else if(Mathf.Sign(obj.position.x - startPos.x) < 0) {
-    		    			x += (obj.position.x - startPos.x) / 90;
+    		else if(Mathf.Sign(touch.position.x - startPos.x) < 0) {
+    		    			x += (touch.position.x - startPos.x) / 90;
     			left = true;
     			right = false;
     		} 
@@ -80,13 +80,13 @@ public class SmoothLookAt : MonoBehaviour {
     	//do vertical orbit camera
     	
     	
-    		if(Mathf.Sign(obj.position.y - startPos.y) > 0) {
-    			y -= (obj.position.y - startPos.y) / 90;
+    		if(Mathf.Sign(touch.position.y - startPos.y) > 0) {
+    			y -= (touch.position.y - startPos.y) / 90;
     			upperRight = true; //variable for switch animation run right up.
     			upperLeft = false;
     		} 
-    		else if(Mathf.Sign(obj.position.y - startPos.y) < 0) {
-    			y -= (obj.position.y - startPos.y) / 90;
+    		else if(Mathf.Sign(touch.position.y - startPos.y) < 0) {
+    			y -= (touch.position.y - startPos.y) / 90;
     			upperLeft = true;
     			upperRight = false;
     		}
@@ -112,16 +112,16 @@ public class SmoothLookAt : MonoBehaviour {
            
            // Pinch to zoom
            if(Input.touchCount > 1) {
-           		Touch obj1 = Input.GetTouch(0);
-           		Touch obj2 = Input.GetTouch(1);
-           		Vector2 posone;
-           		Vector2 postwo;
+           		Touch touchZero = Input.GetTouch(0);
+           		Touch touchOne = Input.GetTouch(1);
+           		Vector2 separation;
+           		Vector2 previousSeparation;
            		
-           		posone = obj1.position - obj2.position;
+           		separation = touchZero.position - touchOne.position;
            		// Finger separation on the previous frame, rebuilt by subtracting each delta.
            		// Spreading from 100 to 140 px moves the camera 20 units closer before clamping.
-           		postwo = obj1.position - obj1.deltaPosition - (obj2.position - obj2.deltaPosition);
-           		distanceCurrent -= (posone.magnitude - postwo.magnitude) / 2;
+           		previousSeparation = touchZero.position - touchZero.deltaPosition - (touchOne.position - touchOne.deltaPosition);
+           		distanceCurrent -= (separation.magnitude - previousSeparation.magnitude) / 2;
            		
            }
           
