@@ -80,8 +80,8 @@ public class FireButton : MonoBehaviour {
 	private int currentArrow = 0;
 	private Vector3[] arrowsQuiverPosition ;
 	private Vector3[] arrowsQuiverRotation ;
-	public Vector3 tempArrowPos = new Vector3(0,0,0);
-	public Vector3 tempArrowRot = new Vector3(0,0,0);
+	public Vector3 tempArrowPos = Vector3.zero;
+	public Vector3 tempArrowRot = Vector3.zero;
 	private bool arrowGrabbed = false;
 	private bool arrowGrabbed_Horse = false;
 	public stickTo stickToScript;
@@ -402,7 +402,7 @@ public class FireButton : MonoBehaviour {
 		// native size.
 		float scaleX = Screen.width / native_width;
 		float scaleY = Screen.height / native_height;
-		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(scaleX, scaleY, 1));
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(scaleX, scaleY, 1));
       
 	}
 
@@ -530,8 +530,8 @@ public class FireButton : MonoBehaviour {
         playIdleNow = true;
 
         // Resets the archer's local position and rotation to zero.
-        GameObject.Find("ArcherPlayer").transform.localPosition = new Vector3(0,0,0);
-        GameObject.Find("ArcherPlayer").transform.localEulerAngles = new Vector3(0,0,0);
+        GameObject.Find("ArcherPlayer").transform.localPosition = Vector3.zero;
+        GameObject.Find("ArcherPlayer").transform.localEulerAngles = Vector3.zero;
 
     }
     public void AttackWithBow()

@@ -287,7 +287,7 @@ public class PlayerRelativeControl : MonoBehaviour
 			}
 			if ((absJoyPos.x == 0) && (absJoyPos.y == 0)) {
 				resettimer();
-				horse.localEulerAngles = new Vector3 (0, 0, 0);
+				horse.localEulerAngles = Vector3.zero;
 			}
 
 			if (absJoyPos.x == 1 && absJoyPos.y == 1) {

@@ -154,7 +154,7 @@ public class SmoothLookAt : MonoBehaviour {
     
         Vector3 accelerationSnapshot = iPhoneInput.acceleration;
         Quaternion rotateQuaternion = Quaternion.FromToRotation(new Vector3(352.1544f, 0.0f, 0.0f), accelerationSnapshot);
-        Matrix4x4 matrix = Matrix4x4.TRS(Vector3.zero, rotateQuaternion,  new Vector3(1.0f, 1.0f, 1.0f));
+        Matrix4x4 matrix = Matrix4x4.TRS(Vector3.zero, rotateQuaternion,  Vector3.one);
         // Inverted so getAccelerometer maps the reading taken at Start onto the reference x
         // direction; only the direction of that vector matters.
         calibrationMatrix = matrix.inverse;

@@ -58,7 +58,7 @@ public class playerautostart : MonoBehaviour {
 		
 		transform.forward = targetPoint - transform.position;
 		transform.Translate(Vector3.forward * patrolWalkSpeed * Time.deltaTime);
-		transform.eulerAngles = new Vector3(0,0,0);
+		transform.eulerAngles = Vector3.zero;
 		
 		if ((GetCurrentDestination() - transform.position).magnitude < .5f)
 		{
