@@ -7,11 +7,6 @@ public class HorseWalkPlayer : MonoBehaviour {
 	public AnimationClip horsewalkanimation;
 	
 	public GameObject horsesaddle;
-	 public HorseWalkPlayer()
-	{
-		
-	}
-
 
 	public virtual void Start () {
 

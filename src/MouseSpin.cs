@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class mouseSpin : MonoBehaviour
 {
-    public mouseSpin()
-    {
-    }
-
     public void Update()
     {
         if (Input.GetMouseButton(0))

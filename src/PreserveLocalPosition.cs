@@ -8,10 +8,6 @@ public class preserveLocalPosition : MonoBehaviour
     private Vector3[] boneLocalScale;
     public SkinnedMeshRenderer skinnedMeshRenderer;
 
-    public preserveLocalPosition()
-    {
-    }
-    
     /// <summary>
     /// Runs after animation each frame, so the saved values replace whatever the animator set;
     /// rotation is left free.

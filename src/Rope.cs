@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class Rope : MonoBehaviour
 {
-    public Rope()
-    {
-    }
-
     /// <summary>
     /// This has no body, so attaching the behaviour changes nothing.
     /// </summary>

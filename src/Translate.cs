@@ -3,11 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class Translate : MonoBehaviour {
 	public float speed;
-	 public Translate()
-	{
-		
-	}
-
 	public virtual void Start () {
 		
 		

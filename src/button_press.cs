@@ -3,11 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class button_press : MonoBehaviour {
 	
-	 public button_press()
-	{
-		
-	}
-
 	public virtual void  Start (){
 	
 	}

@@ -5,11 +5,6 @@ public class fallingtree : MonoBehaviour {
 	
 	public GameObject tree;
 	public Animator animator;
-	 public fallingtree()
-	{
-		
-	}
-
 	// Use this for initialization
 	public virtual void Start () {
 		tree.animation["fTreeAnime.2"].layer=45;

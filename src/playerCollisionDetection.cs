@@ -4,10 +4,6 @@ using UnityEngine;
 [System.Serializable]
 public class playerCollisionDetection : MonoBehaviour {
 
-	 public playerCollisionDetection()
-	{
-		
-	}
 	public virtual void OnCollisionEnter (Collision hit){
         
 		Debug.Log("Collider  "+hit.gameObject.name);

@@ -3,11 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class triggerUper : MonoBehaviour {
 public Animator anim;
-	 public triggerUper()
-	{
-		
-	}
-
 	// Use this for initialization
 	public virtual void Start (){
 	
